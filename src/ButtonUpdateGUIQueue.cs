@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonUpdateGUIQueue : MonoBehaviour
+{
+    public void OnClick()
+    {
+        FindObjectOfType<UpdateGUIQueue>().UpdateText();
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(Button))]
+public class Button_SaveManually : MonoBehaviour, IPointerDownHandler
+{
+    public void OnPointerDown(PointerEventData eventData)
+    {
+    }
+
+    void Start()
+    {
+        GetComponent<Button>().onClick.AddListener(OnClick);
+
+    }
+
+    private void OnClick()
+    {
+        DataPersistenceManager.instance.SaveLevelManually();
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ContextMenu : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

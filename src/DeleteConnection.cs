@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Its FixedUpdate is empty.
+/// </summary>
+public class DeleteConnection : MonoBehaviour
+{
+    void FixedUpdate()
+    {
+        
+    }
+}

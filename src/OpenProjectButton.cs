@@ -1,0 +1,55 @@
+using SFB;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+[RequireComponent(typeof(Button))]
+public class OpenProjectButton : MonoBehaviour, IPointerDownHandler
+{
+    public Text output;
+    public string fileName;
+    public void OnPointerDown(PointerEventData eventData)
+    {
+
+    }
+
+    void Start()
+    {
+        GetComponent<Button>().onClick.AddListener(OnClick);
+    }
+    private void OnClick()
+    {
+        var paths = StandaloneFileBrowser.OpenFilePanel("Title", "", "hpit", false);
+
+        if (paths.Length != 0)
+        {
+            Debug.Log(new System.Uri(paths[0]).Fragment);
+            StartCoroutine(OutputRoutine(new System.Uri(paths[0])));
+        }
+    }
+
+    /// <summary>
+    /// The file name is only set for file URIs. For any other URI, fileName keeps its earlier
+    /// value.
+    /// </summary>
+    private IEnumerator OutputRoutine(System.Uri Uri)
+    {
+        if(Uri.IsFile)
+        {
+            fileName = System.IO.Path.GetFileName(Uri.AbsolutePath);
+        }
+        var loader = new WWW(Uri.AbsoluteUri);
+        // The scene only loads after the loader yields. The loaded content itself is never read.
+        yield return loader;
+        Debug.Log(Uri.AbsolutePath);
+        // The folder comes from the escaped AbsolutePath, so spaces stay as %20 here too.
+        ProjectData._projectPath = System.IO.Path.GetDirectoryName(Uri.AbsolutePath);
+        ProjectData._projectName = fileName;
+        SceneManager.LoadScene("SampleScene");
+    }
+
+}

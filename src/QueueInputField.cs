@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class QueueInputField : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
