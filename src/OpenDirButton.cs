@@ -24,8 +24,8 @@ public class OpenDirButton : MonoBehaviour, IPointerDownHandler
         if (paths.Length != 0)
         {
             Debug.Log(new System.Uri(paths[0]).AbsolutePath);
-            // AbsolutePath escapes characters such as spaces, so "My Dir" is stored as "My%20Dir".
-            ProjectData._projectPath = new System.Uri(paths[0]).AbsolutePath;
+            // LocalPath keeps characters such as spaces unescaped, so "My Dir" is stored as it is.
+            ProjectData._projectPath = new System.Uri(paths[0]).LocalPath;
         }
     }
 

@@ -40,14 +40,14 @@ public class OpenProjectButton : MonoBehaviour, IPointerDownHandler
     {
         if(Uri.IsFile)
         {
-            fileName = System.IO.Path.GetFileName(Uri.AbsolutePath);
+            fileName = System.IO.Path.GetFileName(Uri.LocalPath);
         }
         var loader = new WWW(Uri.AbsoluteUri);
         // The scene only loads after the loader yields. The loaded content itself is never read.
         yield return loader;
         Debug.Log(Uri.AbsolutePath);
-        // The folder comes from the escaped AbsolutePath, so spaces stay as %20 here too.
-        ProjectData._projectPath = System.IO.Path.GetDirectoryName(Uri.AbsolutePath);
+        // The folder comes from the unescaped LocalPath, so spaces stay as they are.
+        ProjectData._projectPath = System.IO.Path.GetDirectoryName(Uri.LocalPath);
         ProjectData._projectName = fileName;
         SceneManager.LoadScene("SampleScene");
     }
