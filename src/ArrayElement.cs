@@ -32,10 +32,10 @@ public class ArrayElement : MonoBehaviour, IDataPersistence {
             string str = el.GetName().Remove(0, 1);
             if (int.TryParse(str, out int res))
             {
-                if (n < int.Parse(str))
+                if (n <= int.Parse(str))
                 {
-                    // n becomes 13 for "B12". Later names are only counted if they exceed n, so
-                    // "B12" then "B13" leaves n at 13, not 14.
+                    // n becomes 13 for "B12", and stays one more than the highest number, so
+                    // "B12" then "B13" gives 14.
                     n = int.Parse(str) + 1;
                 }
             }
@@ -46,6 +46,7 @@ public class ArrayElement : MonoBehaviour, IDataPersistence {
             n = 1;
         }
         SetName(GetName() + n.ToString());
+        GetComponentInChildren<DisplayName>().SetName();
     }
     /// <summary>
     /// Negative positions are logged and ignored. Zero is stored, but OrderArray leaves it out of
