@@ -26,18 +26,18 @@ public class ToggleSandbox : MonoBehaviour
 
     public void Toggle()
     {
-        // The event receives the mode before flipping, which is the opposite of the new mode.
+        // The mode flips first, so the event receives the mode being entered.
         if (_currentMode)
         {
-            toggleGamemode(_currentMode);
             _currentMode = !_currentMode;
+            toggleGamemode(_currentMode);
             return;
         }
 
         if (_isAuthorized)
         {
-            toggleGamemode(_currentMode);
             _currentMode = !_currentMode;
+            toggleGamemode(_currentMode);
             return;
         }
 

@@ -67,4 +67,20 @@ public class SandboxTests : SceneTest
         User.DragCard("Block card", 3f, 0f);
         Assert.Equal(new[] { "B1", "B2", "Q3", "B4" }, Object.FindObjectsOfType<ArrayElement>().Select(e => e.GetName()));
     }
+
+    [Fact]
+    public void InPlayModeElementsNeitherMoveNorOpenTheirMenu()
+    {
+        LoadProject();
+        EnterSandbox();
+        User.DragCard("Block card", 2f, 1f);
+        User.Click("Mode");
+        var block = Object.FindObjectOfType<ArrayElement>().gameObject;
+        Input.SetKey(KeyCode.LeftControl, true);
+        User.Drag(block, 2f, 1f, 0f, 0f);
+        Input.SetKey(KeyCode.LeftControl, false);
+        User.RightClick(block);
+        Assert.Equal("(2.00, 1.00, -1.00)", block.transform.position.ToString());
+        Assert.False(Scenes.Child(block, "Context menu").activeSelf);
+    }
 }
