@@ -150,8 +150,11 @@ public static class Scenes
             Set(toggle, "_toggleColor", Add<ToggleColor>(root, ("_sprite", spriteRenderer),
                 ("_ColorENABLED", new Color(0f, 0.8f, 0f)), ("_ColorDISABLED", new Color(0.8f, 0f, 0f))));
         else
+        {
+            spriteRenderer.sprite.name = "Switcher on";
             Set(toggle, "_toggleSwitcher", Add<ToggleSwitcher>(root, ("_sprite", spriteRenderer),
-                ("_spriteENABLED", new Sprite { name = "Switcher on" }), ("_spriteDISABLED", new Sprite { name = "Switcher off" })));
+                ("_spriteENABLED", spriteRenderer.sprite), ("_spriteDISABLED", new Sprite { name = "Switcher off" })));
+        }
         Add<DragElement>(root);
         var display = Add<DisplayName>(label, ("_displayNameText", Add<TextMeshPro>(label)), ("_element", element));
 

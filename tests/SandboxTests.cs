@@ -22,7 +22,7 @@ public class SandboxTests : SceneTest
         User.KeyClick(KeyCode.E, -3f, -2f);
         User.KeyClick(KeyCode.A, 3f, 3f);
         User.DragCard("TN card", 4f, 3f);
-        Assert.Equal(new[] { "Block", "Block", "Switcher" }, Object.FindObjectsOfType<ArrayElement>().Select(Sprite));
+        Assert.Equal(new[] { "Block", "Block", "Switcher on" }, Object.FindObjectsOfType<ArrayElement>().Select(Sprite));
         Assert.Equal("(-3.00, -2.00, 0.00)", Object.FindObjectOfType<Bus>().transform.position.ToString());
         Assert.Equal(new[] { "TT", "TN" }, Object.FindObjectsOfType<CommonElement>().Select(Sprite));
 
