@@ -10,18 +10,7 @@ public class PlayTests : SceneTest
     /// <summary>Blocks B1, B2 and a switcher with places 1, 2 and 3, then play mode.</summary>
     void PlayScheme()
     {
-        LoadProject();
-        EnterSandbox();
-        User.DragCard("Block card", 0f, 0f);
-        User.DragCard("Block card", 2f, 0f);
-        User.DragCard("Switcher card", 4f, 0f);
-        _elements = Object.FindObjectsOfType<ArrayElement>();
-        foreach (var element in _elements)
-        {
-            User.RightClick(element.gameObject);
-            User.Click(Scenes.Child(element.gameObject, "Add"));
-            User.Click(Scenes.Child(element.gameObject, "Apply"));
-        }
+        _elements = PlaceOrderedScheme();
         User.Click("Mode");
     }
 

@@ -17,18 +17,7 @@ public class QueueTests : SceneTest
     [Fact]
     public void GivesEachElementItsPlaceAndShowsTheQueue()
     {
-        LoadProject();
-        EnterSandbox();
-        User.DragCard("Block card", 0f, 0f);
-        User.DragCard("Block card", 2f, 0f);
-        User.DragCard("Switcher card", 4f, 0f);
-        var elements = Object.FindObjectsOfType<ArrayElement>();
-        foreach (var element in elements)
-        {
-            User.RightClick(element.gameObject);
-            User.Click(Scenes.Child(element.gameObject, "Add"));
-            User.Click(Scenes.Child(element.gameObject, "Apply"));
-        }
+        var elements = PlaceOrderedScheme();
         Assert.Equal(new[] { 1, 2, 3 }, elements.SelectMany(e => e.GetPositionsInQueue()));
 
         User.Click(Scenes.Child(elements[2].gameObject, "Close"));

@@ -46,5 +46,23 @@ public abstract class SceneTest : IDisposable
         User.Click("Password OK");
     }
 
+    /// <summary>Blocks B1, B2 and a switcher, given places 1, 2 and 3 in their context menus.</summary>
+    protected ArrayElement[] PlaceOrderedScheme()
+    {
+        LoadProject();
+        EnterSandbox();
+        User.DragCard("Block card", 0f, 0f);
+        User.DragCard("Block card", 2f, 0f);
+        User.DragCard("Switcher card", 4f, 0f);
+        var elements = UnityEngine.Object.FindObjectsOfType<ArrayElement>();
+        foreach (var element in elements)
+        {
+            User.RightClick(element.gameObject);
+            User.Click(Scenes.Child(element.gameObject, "Add"));
+            User.Click(Scenes.Child(element.gameObject, "Apply"));
+        }
+        return elements;
+    }
+
     public void Dispose() => Directory.Delete(Folder, true);
 }
