@@ -69,11 +69,8 @@ namespace UnityEngine
             return made;
         }
 
-        internal static void Created(GameObject go)
-        {
-            if (_building != null) _building.Add(go);
-            else GoLive(new List<GameObject> { go });
-        }
+        /// <summary>Objects are made by a scene's or a prefab's build function.</summary>
+        internal static void Created(GameObject go) => _building.Add(go);
 
         internal static GameObject Instantiate(GameObject original, Action<Transform> place)
         {

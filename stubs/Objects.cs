@@ -65,7 +65,6 @@ namespace UnityEngine
             var component = (Component)Activator.CreateInstance(type);
             Attach(component);
             if (component is MonoBehaviour script) Engine.SetDefaults(script);
-            if (_live) Engine.Wake(this);
             return component;
         }
 
