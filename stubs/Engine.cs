@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class Engine
     {
         /// <summary>The time one frame advances, in seconds.</summary>
-        public const float FrameTime = 0.02f;
+        const float FrameTime = 0.02f;
 
         internal static readonly List<GameObject> _scene = new();
         static readonly List<GameObject> _toDestroy = new();
@@ -34,7 +34,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs frames: Start, FixedUpdate, Update, coroutines, LateUpdate, then the
-        /// end of the frame (destroyed objects go, a scene load takes effect, input is read).</summary>
+        /// end of the frame (destroyed objects go, a scene load takes effect, input is reset).</summary>
         public static void Frame(int count = 1)
         {
             for (int i = 0; i < count; i++)
