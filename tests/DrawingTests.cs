@@ -13,8 +13,7 @@ public class DrawingTests : SceneTest
     [Fact]
     public void DrawsAConnectionDragsItsDotAndStretchesABusEnd()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         var surface = Scenes.Get("Drawing surface");
         User.Drag(surface, 1f, 2f, 4f, 5f);
         var connection = Object.FindObjectsOfType<Connection>().Single();
@@ -46,8 +45,7 @@ public class DrawingTests : SceneTest
     [Fact]
     public void ADrawingTooShortOrCancelledByARightClickIsDropped()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         var surface = Scenes.Get("Drawing surface");
         User.Drag(surface, 1f, 2f, 1.05f, 2.05f);
         User.Point(1f, 2f);
@@ -68,8 +66,7 @@ public class DrawingTests : SceneTest
     [Fact]
     public void InPlayModeNothingIsDrawnOrMovedAndBusEndsAreHidden()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         User.Drag(Scenes.Get("Drawing surface"), 1f, 2f, 4f, 5f);
         User.KeyClick(KeyCode.E, 3f, -2f);
         var end = Object.FindObjectOfType<Bus>().GetDot(1);

@@ -35,8 +35,7 @@ public class ModeTests : SceneTest
     [Fact]
     public void ANewPasswordNeedsTheOldOneAndIsNotEmpty()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         User.Click("Change password");
         Assert.True(Shown("Change-password window"));
         User.Type("Old password", "0000");

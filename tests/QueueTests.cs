@@ -30,8 +30,7 @@ public class QueueTests : SceneTest
     [Fact]
     public void ARowThatIsNotANumberReads999AndOnlyTheRowsBeforeItAreKept()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         User.DragCard("Block card", 0f, 0f);
         var block = Object.FindObjectOfType<ArrayElement>();
         User.RightClick(block.gameObject);

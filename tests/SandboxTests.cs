@@ -11,8 +11,7 @@ public class SandboxTests : SceneTest
     [Fact]
     public void PlacesDragsRenamesRotatesAndDeletesElements()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         User.DragCard("Block card", 2f, 1f);
         var block = Object.FindObjectOfType<ArrayElement>();
         Assert.Equal("(2.00, 1.00, -1.00)", block.transform.position.ToString());
@@ -59,8 +58,7 @@ public class SandboxTests : SceneTest
     [Fact]
     public void NewElementsAreNumberedOneMoreThanTheHighestNumber()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         User.DragCard("Block card", 0f, 0f);
         User.DragCard("Block card", 1f, 0f);
         User.DragCard("Switcher card", 2f, 0f);
@@ -71,8 +69,7 @@ public class SandboxTests : SceneTest
     [Fact]
     public void InPlayModeElementsNeitherMoveNorOpenTheirMenu()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         User.DragCard("Block card", 2f, 1f);
         User.Click("Mode");
         var block = Object.FindObjectOfType<ArrayElement>().gameObject;

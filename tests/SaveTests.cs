@@ -23,8 +23,7 @@ public class SaveTests : SceneTest
     [Fact]
     public void SavesTheSchemeAndRebuildsItWhenTheFileIsOpened()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         User.DragCard("Block card", -2f, 1f);
         User.DragCard("Block card", 0f, 1f);
         User.DragCard("Switcher card", 2f, 1f);
@@ -69,8 +68,7 @@ public class SaveTests : SceneTest
     [Fact]
     public void MainMenuAndQuittingSave()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         User.DragCard("Block card", 0f, 0f);
         User.Click("Main menu");
         Assert.Null(Object.FindObjectOfType<DataPersistenceManager>());

@@ -39,6 +39,13 @@ public abstract class SceneTest : IDisposable
         Load("SampleScene");
     }
 
+    /// <summary>LoadProject, then the password opens sandbox mode.</summary>
+    protected void LoadSandbox()
+    {
+        LoadProject();
+        EnterSandbox();
+    }
+
     protected static void EnterSandbox()
     {
         User.Click("Mode");
@@ -49,8 +56,7 @@ public abstract class SceneTest : IDisposable
     /// <summary>Blocks B1, B2 and a switcher, given places 1, 2 and 3 in their context menus.</summary>
     protected ArrayElement[] PlaceOrderedScheme()
     {
-        LoadProject();
-        EnterSandbox();
+        LoadSandbox();
         User.DragCard("Block card", 0f, 0f);
         User.DragCard("Block card", 2f, 0f);
         User.DragCard("Switcher card", 4f, 0f);
