@@ -37,6 +37,7 @@ public class ConnectionDot : MonoBehaviour
     {
         if (!_isEnabled) return;
         _isControlKeyDown = false;
+        gameObject.GetComponent<SpriteRenderer>().enabled = _isControlKeyDown;
     }
     void OnMouseDrag()
     {

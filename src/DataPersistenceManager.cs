@@ -79,6 +79,8 @@ public class DataPersistenceManager : MonoBehaviour
     public void SaveLevel()
     {
         print("I work");
+        // Without a project there is no file, and nothing is saved.
+        if (dataHandler == null) return;
         dataPersistenceObjects = FindAllDataPersistenceObjects();
         foreach (IDataPersistence dataPersistenceObject in dataPersistenceObjects)
         {
@@ -94,6 +96,7 @@ public class DataPersistenceManager : MonoBehaviour
 
     public void SaveLevelManually()
     {
+        if (dataHandler == null) return;
         dataPersistenceObjects = FindAllDataPersistenceObjects();
         foreach (IDataPersistence dataPersistenceObject in dataPersistenceObjects)
         {

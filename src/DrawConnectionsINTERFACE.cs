@@ -2,17 +2,17 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// UI-event version of the connection drawer. The start point is taken on click, and the drag and
+/// UI-event version of the connection drawer. The start point is taken on press, and the drag and
 /// release logic matches DrawConnections.
 /// </summary>
-public class DrawConnectionsINTERFACE : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointerClickHandler
+public class DrawConnectionsINTERFACE : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointerDownHandler
 {
     [SerializeField] private GameObject _prefab;
     [SerializeField] private LineRenderer _lineRenderer;
     private Vector3 _startMousePosition;
     private bool _onDecline = false;
     private bool _isEnabled = true;
-    public void OnPointerClick(PointerEventData data)
+    public void OnPointerDown(PointerEventData data)
     {
         if (!_isEnabled) return;
         _lineRenderer.positionCount = 3;
@@ -59,6 +59,11 @@ public class DrawConnectionsINTERFACE : MonoBehaviour, IDragHandler, IPointerUpH
         lineRenderer.SetPosition(0, _lineRenderer.GetPosition(0));
         lineRenderer.SetPosition(1, _lineRenderer.GetPosition(1));
         lineRenderer.SetPosition(2, _lineRenderer.GetPosition(2));
+        // A line whose start and end are under 0.1 apart is discarded.
+        if (Vector3.Distance(lineRenderer.GetPosition(0), lineRenderer.GetPosition(2)) < 0.1f)
+        {
+            Destroy(connection);
+        }
         _lineRenderer.SetPosition(0, Vector3.zero);
         _lineRenderer.SetPosition(1, Vector3.zero);
         _lineRenderer.SetPosition(2, Vector3.zero);

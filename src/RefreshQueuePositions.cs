@@ -19,12 +19,12 @@ public class RefreshQueuePositions : MonoBehaviour
         for (int i = 0; i < childInputs.Length; i++)
         {
             string value = childInputs[i].GetComponentInChildren<TMP_InputField>().text;
-            // A non-number row is set to "999" and stops the loop. Only rows before it are saved.
+            // A non-number row is set to "999" and left out. The other rows are saved.
             if (!int.TryParse(value, out int result))
             {
                 Debug.LogError("input value is not an int ");
                 childInputs[i].GetComponentInChildren<TMP_InputField>().text = "999";
-                break;
+                continue;
             };
             list.Add(int.Parse(value));
         }

@@ -18,6 +18,8 @@ public class ToggleSwitcher : MonoBehaviour
         _isEnabled = !state;
         if(!_isEnabled)
             _sprite.color = Color.black;
+        else
+            _sprite.color = Color.white;
     }
 
     private void OnDisable()

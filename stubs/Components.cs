@@ -36,7 +36,7 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = new Color(1f, 1f, 1f);
+        public Color color { get; set; } = Color.white;
     }
 
     public class LineRenderer : Renderer

@@ -71,6 +71,7 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color black => new(0f, 0f, 0f);
+        public static Color white => new(1f, 1f, 1f);
     }
 
     public static class Mathf

@@ -44,6 +44,8 @@ public class PlayTests : SceneTest
         User.Click("Mode");
         Press(0, 2);
         User.Click("Mode");
+        // The switcher is black only in sandbox mode.
+        Assert.Equal(Color.white, _elements[2].GetComponentInChildren<SpriteRenderer>().color);
         Press(0, 1, 2);
         Assert.Equal(("Substation", "Результат : 100%"), (Text("Result project name"), Text("Result")));
         Assert.Equal((new Color(0.8f, 0f, 0f), "Switcher off"), Looks());

@@ -28,7 +28,7 @@ public class QueueTests : SceneTest
     }
 
     [Fact]
-    public void ARowThatIsNotANumberReads999AndOnlyTheRowsBeforeItAreKept()
+    public void ARowThatIsNotANumberReads999AndIsLeftOut()
     {
         LoadSandbox();
         User.DragCard("Block card", 0f, 0f);
