@@ -9,17 +9,17 @@ public class FileDataHandler
 {
     private string dataDirPath = "";
     private string dataFileName = "";
-    private bool useTime;
+    private bool useEncryption;
 
 
-    private readonly string dataFileTime = "12042024103543052eastpacific";
+    private readonly string encryptionKey = "12042024103543052eastpacific";
 
 
-    public FileDataHandler(string dataDirPath, string dataFileName, bool useTime)
+    public FileDataHandler(string dataDirPath, string dataFileName, bool useEncryption)
 	{
         this.dataDirPath = dataDirPath;
         this.dataFileName = dataFileName;
-        this.useTime = useTime;
+        this.useEncryption = useEncryption;
 	}
 
     public LevelData Load()
@@ -39,9 +39,9 @@ public class FileDataHandler
                         dataToLoad = reader.ReadToEnd();
                     }
                 }
-                if (useTime)
+                if (useEncryption)
                 {
-                    dataToLoad = SetRemoveTime(dataToLoad);
+                    dataToLoad = EncryptDecrypt(dataToLoad);
                 }
                 loadedData = JsonConvert.DeserializeObject<LevelData>(dataToLoad);
             }
@@ -68,17 +68,16 @@ public class FileDataHandler
             string dataToStore = JsonConvert.SerializeObject(data, Formatting.Indented,
                 new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
 
-            if (useTime)
+            if (useEncryption)
             {
-                dataToStore = SetRemoveTime(dataToStore);
+                dataToStore = EncryptDecrypt(dataToStore);
             }
             if (File.Exists(fullPath))
             {
                 File.Delete(fullPath);
             }
             
-            FileMode fileMode = FileMode.CreateNew;
-            using (FileStream stream = new(fullPath, fileMode, FileAccess.ReadWrite, FileShare.None))
+            using (FileStream stream = new(fullPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.None))
             {
                 using (StreamWriter writer = new StreamWriter(stream))
                 {
@@ -94,14 +93,14 @@ public class FileDataHandler
         }
     }
 
-    private string SetRemoveTime(string time)
+    private string EncryptDecrypt(string data)
     {
-        string setRemoveTime = "";
-        for (int i = 0; i < time.Length; i++)
+        string result = "";
+        for (int i = 0; i < data.Length; i++)
         {
-            setRemoveTime += (char)(time[i] ^ dataFileTime[i % dataFileTime.Length]);
+            result += (char)(data[i] ^ encryptionKey[i % encryptionKey.Length]);
         }
-        return setRemoveTime;
+        return result;
     }
 
 
