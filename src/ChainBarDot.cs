@@ -11,7 +11,7 @@ public class ChainBarDot : MonoBehaviour
     [Range(0, 1)]
     [SerializeField] private int _dotNumber;
 
-    private bool _isControlKeyDown = false;
+    private bool _isHovered = false;
     /// <summary>
     /// The collider covers this fraction of the gap between the two line points, leaving the ends
     /// free for the handles.
@@ -39,8 +39,8 @@ public class ChainBarDot : MonoBehaviour
         if (!_isEnabled) return;
         // The sprite is shown from the second hover frame on, since the flag is set only after
         // this line.
-        gameObject.GetComponent<SpriteRenderer>().enabled = _isControlKeyDown;
-        _isControlKeyDown = true;
+        gameObject.GetComponent<SpriteRenderer>().enabled = _isHovered;
+        _isHovered = true;
         if (Input.GetMouseButtonDown(1))
         {
             // Right-click over a handle deletes the whole parent bus.
@@ -51,8 +51,8 @@ public class ChainBarDot : MonoBehaviour
     void OnMouseExit()
     {
         if (!_isEnabled) return;
-        _isControlKeyDown = false;
-        gameObject.GetComponent<SpriteRenderer>().enabled = _isControlKeyDown;
+        _isHovered = false;
+        gameObject.GetComponent<SpriteRenderer>().enabled = _isHovered;
         Vector2 size = new Vector2();
         size.y = _collider.size.y;
         // Example: points at x=1 and x=6 give a width of 5*0.8=4, centred at x=3.5.
@@ -64,7 +64,7 @@ public class ChainBarDot : MonoBehaviour
     {
         if (!_isEnabled) return;
         // A drag counts only after hover has armed the flag.
-        if (!_isControlKeyDown) return;
+        if (!_isHovered) return;
 
         Vector3 position = new();
         position.x = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;

@@ -9,7 +9,7 @@ public class ConnectionDot : MonoBehaviour
     [Range(0, 2)]
     [SerializeField] private int _dotNumber;
 
-    private bool _isControlKeyDown = false;
+    private bool _isHovered = false;
 
     private bool _isEnabled =  true;
     private void OnEnable()
@@ -24,8 +24,8 @@ public class ConnectionDot : MonoBehaviour
     {
         if (!_isEnabled) return;
         // Visible from the second hover frame on, since the flag is set after this line.
-        gameObject.GetComponent<SpriteRenderer>().enabled = _isControlKeyDown;
-        _isControlKeyDown = true;
+        gameObject.GetComponent<SpriteRenderer>().enabled = _isHovered;
+        _isHovered = true;
         if (Input.GetMouseButtonDown(1))
         {
             // Right-click deletes the whole parent connection.
@@ -36,13 +36,13 @@ public class ConnectionDot : MonoBehaviour
     void OnMouseExit()
     {
         if (!_isEnabled) return;
-        _isControlKeyDown = false;
-        gameObject.GetComponent<SpriteRenderer>().enabled = _isControlKeyDown;
+        _isHovered = false;
+        gameObject.GetComponent<SpriteRenderer>().enabled = _isHovered;
     }
     void OnMouseDrag()
     {
         if (!_isEnabled) return;
-        if (!_isControlKeyDown) return;
+        if (!_isHovered) return;
 
         Vector3 position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Keeps the dot's depth so it stays in front of or behind other sprites.
