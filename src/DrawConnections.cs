@@ -19,9 +19,9 @@ public class DrawConnections : MonoBehaviour
     {
         ToggleSandbox.toggleGamemode -= ToggleGamemode;
     }
-    void ToggleGamemode(bool _onEnabledParam)
+    void ToggleGamemode(bool isSandbox)
     {
-        _isEnabled = _onEnabledParam;
+        _isEnabled = isSandbox;
     }
     void OnMouseDown()
     {

@@ -39,9 +39,9 @@ public class OnLoadInstantiator : MonoBehaviour, IDataPersistence
         //normal logical elements
         foreach (KeyValuePair<string, LevelData.LogicalElement> logicalElement in data.LogicalElements)
         {
-            GameObject temp = PrefabsDictionary[logicalElement.Value.type];
-            GameObject logElement = Instantiate(temp, new Vector3(logicalElement.Value.position.x,
-                logicalElement.Value.position.y, logicalElement.Value.position.z), temp.transform.rotation);
+            GameObject prefab = PrefabsDictionary[logicalElement.Value.type];
+            GameObject logElement = Instantiate(prefab, new Vector3(logicalElement.Value.position.x,
+                logicalElement.Value.position.y, logicalElement.Value.position.z), prefab.transform.rotation);
 
             if (logicalElement.Value.type == LevelData.type.block||logicalElement.Value.type==LevelData.type.switcher)
             {
@@ -56,8 +56,8 @@ public class OnLoadInstantiator : MonoBehaviour, IDataPersistence
         {
             foreach (KeyValuePair<string, LevelData.Connection> connection in data.Connections)
             {
-                GameObject temp = PrefabsDictionary[connection.Value.type];
-                GameObject connectionGame = Instantiate(temp, temp.transform.position, temp.transform.rotation);
+                GameObject prefab = PrefabsDictionary[connection.Value.type];
+                GameObject connectionGame = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation);
                 connectionGame.GetComponent<Connection>().LoadData(connection.Value);
             }
         }
@@ -66,8 +66,8 @@ public class OnLoadInstantiator : MonoBehaviour, IDataPersistence
         {
             foreach (KeyValuePair<string, LevelData.Bus> bus in data.Buses)
             {
-                GameObject temp = PrefabsDictionary[bus.Value.type];
-                GameObject busGame = Instantiate(temp, bus.Value.position, temp.transform.rotation);
+                GameObject prefab = PrefabsDictionary[bus.Value.type];
+                GameObject busGame = Instantiate(prefab, bus.Value.position, prefab.transform.rotation);
                 busGame.GetComponent<Bus>().LoadData(bus.Value);
             }
         }
@@ -77,10 +77,10 @@ public class OnLoadInstantiator : MonoBehaviour, IDataPersistence
         {
             foreach (KeyValuePair<string, LevelData.CommonElement> commEle in data.CommonElements)
             {
-                GameObject temp = PrefabsDictionary[commEle.Value.type];
-                GameObject commen = Instantiate(temp,new Vector3 (commEle.Value.position.x,
-                    commEle.Value.position.y,commEle.Value.position.z),temp.transform.rotation);
-                commen.GetComponent<CommonElement>().LoadData(commEle.Value);
+                GameObject prefab = PrefabsDictionary[commEle.Value.type];
+                GameObject commonElement = Instantiate(prefab,new Vector3 (commEle.Value.position.x,
+                    commEle.Value.position.y,commEle.Value.position.z),prefab.transform.rotation);
+                commonElement.GetComponent<CommonElement>().LoadData(commEle.Value);
             }
         }
     }

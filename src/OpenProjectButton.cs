@@ -28,7 +28,7 @@ public class OpenProjectButton : MonoBehaviour, IPointerDownHandler
         if (paths.Length != 0)
         {
             Debug.Log(new System.Uri(paths[0]).Fragment);
-            StartCoroutine(OutputRoutine(new System.Uri(paths[0])));
+            StartCoroutine(OpenProjectRoutine(new System.Uri(paths[0])));
         }
     }
 
@@ -36,18 +36,18 @@ public class OpenProjectButton : MonoBehaviour, IPointerDownHandler
     /// The file name is only set for file URIs. For any other URI, fileName keeps its earlier
     /// value.
     /// </summary>
-    private IEnumerator OutputRoutine(System.Uri Uri)
+    private IEnumerator OpenProjectRoutine(System.Uri uri)
     {
-        if(Uri.IsFile)
+        if(uri.IsFile)
         {
-            fileName = System.IO.Path.GetFileName(Uri.LocalPath);
+            fileName = System.IO.Path.GetFileName(uri.LocalPath);
         }
-        var loader = new WWW(Uri.AbsoluteUri);
+        var loader = new WWW(uri.AbsoluteUri);
         // The scene only loads after the loader yields. The loaded content itself is never read.
         yield return loader;
-        Debug.Log(Uri.AbsolutePath);
+        Debug.Log(uri.AbsolutePath);
         // The folder comes from the unescaped LocalPath, so spaces stay as they are.
-        ProjectData._projectPath = System.IO.Path.GetDirectoryName(Uri.LocalPath);
+        ProjectData._projectPath = System.IO.Path.GetDirectoryName(uri.LocalPath);
         ProjectData._projectName = fileName;
         SceneManager.LoadScene("SampleScene");
     }

@@ -14,10 +14,10 @@ public class UpdateGUIQueue : MonoBehaviour
     {
         string str = "";
         // Finds the queue by scene search on every call, not through Instance.
-        List<OrderArray.ElementOfQueue> _elmOfQueue = FindObjectOfType<OrderArray>().GetQueue();
-        for(int i = 0; i < _elmOfQueue.Count; i++)
+        List<OrderArray.ElementOfQueue> queue = FindObjectOfType<OrderArray>().GetQueue();
+        for(int i = 0; i < queue.Count; i++)
         {
-            str += _elmOfQueue[i].name + " : " + _elmOfQueue[i].orderInQueue.ToString() + "\n" ;
+            str += queue[i].name + " : " + queue[i].orderInQueue.ToString() + "\n" ;
         }
         _tmPro.text = str;
     }
