@@ -117,8 +117,7 @@ public class ArrayElement : MonoBehaviour, IDataPersistence {
         dataSave.name = GetName();
         dataSave.identifier = _ID;
         dataSave.spriteRotation = new Quaternion();
-        Transform transform = gameObject.GetComponentInChildren<SpriteRenderer>().gameObject.transform;
-        dataSave.spriteRotation = transform.rotation;
+        dataSave.spriteRotation = gameObject.GetComponentInChildren<SpriteRenderer>().gameObject.transform.rotation;
         dataSave.namePosition = new LevelData.Vector3Custom();
         Vector3 NamePos = gameObject.GetComponentInChildren<DisplayName>().gameObject.transform.position;
         dataSave.namePosition.x = NamePos.x;

@@ -25,10 +25,6 @@ public static class CheckPassword
     {
         string passwordHash = ProjectData._projectPasswordHash;
         byte[] salt = ProjectData._projectPasswordSalt;
-        var passwordBytes = Encoding.UTF8.GetBytes(password);
-        byte[] saltedPasswordBytes = new byte[passwordBytes.Length + salt.Length];
-        Buffer.BlockCopy(passwordBytes, 0, saltedPasswordBytes, 0, passwordBytes.Length);
-        Buffer.BlockCopy(salt, 0, saltedPasswordBytes, passwordBytes.Length, salt.Length);
         // Works because the stored string holds the same salt, so equal passwords give equal
         // strings.
         if (HashPassword(password, salt) == passwordHash)

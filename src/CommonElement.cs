@@ -92,14 +92,13 @@ public class CommonElement : MonoBehaviour, IDataPersistence
         element.name = GetName();
         element.identifier = _ID;
         element.spriteRotation = new Quaternion();
-        Transform His = this.spriteRenderer.transform;
-        element.spriteRotation = His.rotation;
+        element.spriteRotation = this.spriteRenderer.transform.rotation;
         element.spriteSelector = this.spriteSelector;
         element.namePosition = new LevelData.Vector3Custom();
-        Vector3 a = gameObject.GetComponentInChildren<DisplayNameNonLogical>().gameObject.transform.position;
-        element.namePosition.x = a.x;
-        element.namePosition.y = a.y;
-        element.namePosition.z = a.z;
+        Vector3 namePosition = gameObject.GetComponentInChildren<DisplayNameNonLogical>().gameObject.transform.position;
+        element.namePosition.x = namePosition.x;
+        element.namePosition.y = namePosition.y;
+        element.namePosition.z = namePosition.z;
         data.CommonElements.Add(_ID, element);
     }
     /// <summary>

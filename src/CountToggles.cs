@@ -143,7 +143,7 @@ public class CountToggles : MonoBehaviour
     private void OnComplete()
     {
         print("Test Ended");
-        _mark = Mathf.RoundToInt(((float)_correctTogglesQuanity / ((float)_allTogglesQuantity)) * 100f);
+        _mark = Mathf.RoundToInt(((float)_correctTogglesQuanity / _allTogglesQuantity) * 100f);
         print(_correctTogglesQuanity);
         print(_allTogglesQuantity);
         _resultsCanvas.ShowResults(_mark);
