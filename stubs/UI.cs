@@ -54,7 +54,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData { }
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
 }
